@@ -2,7 +2,9 @@ using PhotoNormClient.Properties;
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 
 namespace PhotoNormClient
 {
@@ -53,6 +55,24 @@ namespace PhotoNormClient
             // The config text must equal an item exactly, such as "1 - Portrait"; otherwise
             // nothing is selected and DoNormalize fails reading SelectedItem.
             cboZoomTypeNorm.SelectedItem = G_PRIMARYIMAGE.P_ZOOMTYPE;
+        }
+
+        private void LeggiParametri()
+        {
+            // PNIni.xml holds one element per G_ class with one child per field; a missing file or
+            // element keeps the default.
+            string NomeFile = Path.Combine(Application.StartupPath, Globals.NomeXML);
+            if (!File.Exists(NomeFile)) return;
+
+            XElement xml = XDocument.Load(NomeFile).Root;
+            foreach (Type classe in new[] { typeof(G_MAIN), typeof(G_PRIMARYIMAGE), typeof(G_SECONDARYIMAGE), typeof(G_SCANNER), typeof(G_CAMERA) })
+            {
+                foreach (FieldInfo campo in classe.GetFields())
+                {
+                    XElement valore = xml.Element(classe.Name)?.Element(campo.Name);
+                    if (valore != null) campo.SetValue(null, valore.Value);
+                }
+            }
         }
 
         private void LeggiImage(string NomeFile)
@@ -129,11 +149,11 @@ namespace PhotoNormClient
 
             if (G_PRIMARYIMAGE.P_TYPEIMAGE == "BMP")
             {
-                iresize.Save(Application.StartupPath + "\\Images\\Normalized.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                iresize.Save(Path.Combine(Application.StartupPath, "Images", "Normalized.bmp"), System.Drawing.Imaging.ImageFormat.Bmp);
             }
             else
             {
-                iresize.Save(Application.StartupPath + "\\Images\\Normalized.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                iresize.Save(Path.Combine(Application.StartupPath, "Images", "Normalized.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
             }
 
 
@@ -336,7 +356,7 @@ namespace PhotoNormClient
             // failed or cancelled scan leaves the form cleared.
             try
             {
-                LeggiImage(Application.StartupPath + "\\Images\\Scanner.jpg");
+                LeggiImage(Path.Combine(Application.StartupPath, "Images", "Scanner.jpg"));
             }
             catch (Exception)
             {
@@ -354,7 +374,7 @@ namespace PhotoNormClient
             {
                 // The dialog result is not checked; the image comes only from Webcam.jpg, with the
                 // same clearing on failure as a scan.
-                LeggiImage(Application.StartupPath + "\\Images\\Webcam.jpg");
+                LeggiImage(Path.Combine(Application.StartupPath, "Images", "Webcam.jpg"));
             }
             catch (Exception)
             {
@@ -393,12 +413,14 @@ namespace PhotoNormClient
             {
                 // Deleting the folder means Scanner.jpg or Webcam.jpg from an earlier run can
                 // never be loaded. The delete throws when the folder is missing, which is ignored.
-                Directory.Delete(Application.StartupPath + "\\Images", true);
+                Directory.Delete(Path.Combine(Application.StartupPath, "Images"), true);
             }
             catch (Exception)
             {
             }
-            Directory.CreateDirectory(Application.StartupPath + "\\Images");
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Images"));
+
+            LeggiParametri();
 
             Annulla();
 
