@@ -7,8 +7,8 @@ namespace PhotoNormClient
     static class ImageResize
     {
         /// <summary>
-        /// Bilinear sample of a packed B, G, R buffer at fractional (x, y). Any point whose 2×2
-        /// neighbourhood leaves the image returns white, and that includes the last row and column.
+        /// Bilinear sample of a packed B, G, R buffer at fractional (x, y). A point on or past the
+        /// last row or column takes that row or column; a negative one returns white.
         /// </summary>
         private static void GetPixel_24bit(byte[] pImage,
                                            int width,
@@ -19,6 +19,8 @@ namespace PhotoNormClient
                                            out byte G,
                                            out byte R)
         {
+            x = Math.Min(x, width - 1);
+            y = Math.Min(y, height - 1);
             int iX = (int)x;
             int iY = (int)y;
             int index;
@@ -27,9 +29,7 @@ namespace PhotoNormClient
             float B_temp, G_temp, R_temp;
 
             if ((iX < 0) ||
-                (iX + 1 >= width) ||
-                (iY < 0) ||
-                (iY + 1 >= height))
+                (iY < 0))
             {
                 R = B = G = 255;
                 return;
@@ -286,8 +286,7 @@ namespace PhotoNormClient
                     }
                     else
                     {
-                        // Enlarging or keeping the size uses bilinear only. Output pixels that map
-                        // onto the last source row or column come out white.
+                        // Enlarging or keeping the size uses bilinear only.
                         GetPixel_24bit(pImageOriginal,
                                        width,                                       
                                        height,

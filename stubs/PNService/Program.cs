@@ -79,8 +79,8 @@ namespace Stubs
                 ImageAttributes colours = new ImageAttributes();
                 if (bool.Parse(Value(call, "grey")))
                 {
-                    float[] luma = { 0.299f, 0.587f, 0.114f, 0, 0 };
-                    colours.SetColorMatrix(new ColorMatrix(new[] { luma, luma, luma, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } }));
+                    // Each of R, G and B becomes the luma 0.299 R + 0.587 G + 0.114 B.
+                    colours.SetColorMatrix(new ColorMatrix(new[] { Row(0.299f), Row(0.587f), Row(0.114f), new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } }));
                 }
                 using (Bitmap result = new Bitmap(part.Width, part.Height))
                 {
@@ -92,6 +92,8 @@ namespace Stubs
                 }
             }
         }
+
+        static float[] Row(float weight) => new[] { weight, weight, weight, 0, 0 };
 
         /// <summary>
         /// Each test answers "result;score;threshold;min;max;invalid;message", scores from 0 to 100.
