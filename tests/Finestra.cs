@@ -1,4 +1,3 @@
-using PhotoNormClient;
 using System;
 using System.Drawing;
 using System.IO;
