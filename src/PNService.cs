@@ -1,4 +1,6 @@
+using System;
 using System.ServiceModel;
+using System.Threading;
 
 namespace PhotoNormClient.PNService
 {
@@ -28,12 +30,31 @@ namespace PhotoNormClient.PNService
     {
         public string Elabora(string image, bool rotation, bool eyesAlign, int zoomType, bool grey, string param1, string param2, string param3, string param4)
         {
-            return Channel.Elabora(image, rotation, eyesAlign, zoomType, grey, param1, param2, param3, param4);
+            return Chiama(() => Channel.Elabora(image, rotation, eyesAlign, zoomType, grey, param1, param2, param3, param4));
         }
 
         public string[] TestIcao(string image)
         {
-            return Channel.TestIcao(image);
+            return Chiama(() => Channel.TestIcao(image));
+        }
+
+        /// <summary>
+        /// Calls with no SynchronizationContext: mono's HTTP transport at times posts its completion
+        /// to the caller's one, and a Windows Forms thread blocked in the call then waits out the
+        /// timeout.
+        /// </summary>
+        private static T Chiama<T>(Func<T> operazione)
+        {
+            SynchronizationContext contesto = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return operazione();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(contesto);
+            }
         }
     }
 }
