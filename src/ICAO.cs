@@ -40,6 +40,7 @@ namespace PhotoNormClient
             Utility U = new Utility();
             PNService.WebServiceSoapClient ws = new PNService.WebServiceSoapClient();
             string[] tests = ws.TestIcao(U.BitMapToString(ImgNorm ?? ImgOrig));
+            ws.Close();
 
             // Each test is "result;score;threshold;min;max;invalid;message" in the order of
             // ARRAY_TEST_ICAO; message and result are kept in G_TEST.ParamICAO.

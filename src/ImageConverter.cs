@@ -31,9 +31,11 @@ namespace PhotoNormClient
             int pix_size;
             int stride;
 
+            // Formats other than the two 32bpp ones are read converted to 24bpp.
             BitmapData data = image.LockBits(new Rectangle(0, 0, image.Width, image.Height),
                                              System.Drawing.Imaging.ImageLockMode.ReadOnly,
-                                             image.PixelFormat);
+                                             ((image.PixelFormat == PixelFormat.Format32bppArgb) ||
+                                              (image.PixelFormat == PixelFormat.Format32bppRgb)) ? image.PixelFormat : PixelFormat.Format24bppRgb);
 
             int size = Math.Abs(data.Stride) * image.Height;
             // Fast path only when rows carry no padding, for example 800 × 3 = 2400 bytes, a
@@ -55,7 +57,7 @@ namespace PhotoNormClient
             Marshal.Copy(data.Scan0, bmpBuf, 0, size);
 
             // Only these two formats are stepped at 4 bytes, and their fourth byte is dropped.
-            // Every other format is stepped at 3.
+            // Every other format was locked as 24bpp and is stepped at 3.
             if ((image.PixelFormat == PixelFormat.Format32bppArgb) ||
                 (image.PixelFormat == PixelFormat.Format32bppRgb))
             {
@@ -162,6 +164,7 @@ namespace PhotoNormClient
                 // bitmaps does not scale the copy.
                 gr.DrawImage(newImage, new Rectangle(0, 0, width, height));
             }
+            newImage.Dispose();
             return;
         }
     }

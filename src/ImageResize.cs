@@ -341,8 +341,10 @@ namespace PhotoNormClient
             
             imageResized = new Bitmap(imageOriginal, newWidth, newHeight);
             imageResized.SetResolution(xDPI, yDPI);
+            imageResized.Dispose();
             
-            // Replaces imageResized with a 24bpp bitmap built from the resized bytes.
+            // Replaces imageResized, disposed above, with a 24bpp bitmap built from the resized
+            // bytes.
             ImageConverter.ByteArrayToImage(out imageResized,
                                             vImageResized,
                                             newWidth,

@@ -155,6 +155,7 @@ namespace PhotoNormClient
             {
                 iresize.Save(Path.Combine(Application.StartupPath, "Images", "Normalized.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
             }
+            iresize.Dispose();
 
 
             MessageBox.Show("Image saved!");
@@ -217,6 +218,7 @@ namespace PhotoNormClient
                 try
                 {
                     _image = ws.Elabora(U.BitMapToString(ImgOrigToDo), (bool)ckRotation.Checked, (bool)ckEyes.Checked, (int)ZoomType, (bool)ckBN.Checked, "70", "100", "", "");
+                    ws.Close();
                     ImgNorm = U.StringToBitmap(_image);
 
                 }
@@ -234,6 +236,7 @@ namespace PhotoNormClient
 
                 Bitmap myImg = new Bitmap(ImgNorm, new Size(int.Parse(G_PRIMARYIMAGE.P_WIDTH), h));
                 myImg.SetResolution(ImgNorm.HorizontalResolution, ImgNorm.VerticalResolution);
+                ImgNorm.Dispose();
                 ImgNorm = myImg;
                 Util.adjustPictureBox(imageNorm, ImgNorm);
 
@@ -329,6 +332,7 @@ namespace PhotoNormClient
 
         private void ScanWIA(string devices, string res)
         {
+            File.Delete(Path.Combine(Application.StartupPath, "Images", "Scanner.jpg"));
 
             try
             {
@@ -352,8 +356,9 @@ namespace PhotoNormClient
 
             }
 
-            // The load is tried even if scanning failed. A missing file throws after Annulla, so a
-            // failed or cancelled scan leaves the form cleared.
+            // The load is tried even if scanning failed. The earlier Scanner.jpg was deleted above,
+            // and a missing file throws after Annulla, so a failed or cancelled scan leaves the form
+            // cleared.
             try
             {
                 LeggiImage(Path.Combine(Application.StartupPath, "Images", "Scanner.jpg"));
@@ -368,12 +373,13 @@ namespace PhotoNormClient
         {
 
             WebCam cam = new WebCam();
+            File.Delete(Path.Combine(Application.StartupPath, "Images", "Webcam.jpg"));
             cam.ShowDialog();
 
             try
             {
-                // The dialog result is not checked; the image comes only from Webcam.jpg, with the
-                // same clearing on failure as a scan.
+                // The dialog result is not checked; the image comes only from Webcam.jpg, deleted
+                // before the dialog, with the same clearing on failure or cancel as a scan.
                 LeggiImage(Path.Combine(Application.StartupPath, "Images", "Webcam.jpg"));
             }
             catch (Exception)

@@ -58,12 +58,16 @@ namespace PhotoNormClient
                 newHeight = (int)(tempImage.Height * scale);
                 changed = true;
             }
+            tempImage.Dispose();
 
 
             // If no limit is exceeded, the clone is returned, so the caller never gets OrigImage
             // itself.
             if (changed)
+            {
+                finalImage.Dispose();
                 ImageResize.ResizeBitmap(OrigImage, newHeight, out finalImage);
+            }
 
             return finalImage;
         }
@@ -88,6 +92,7 @@ namespace PhotoNormClient
             {
                 Image img = Image.FromStream(ms, true);
                 bitmap = (Bitmap) img.Clone();
+                img.Dispose();
             }
 
             return bitmap;

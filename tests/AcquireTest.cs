@@ -38,6 +38,8 @@ namespace PhotoNormClient.Tests
                     Environment.SetEnvironmentVariable("STUB_SCANNER_PAGE", null);
                     G_SCANNER.NATIVEINTERFATE = "false";
                 }
+                Click(main, "BtnScan_Click");
+                Assert.Null(Campo<Bitmap>(main, "ImgOrig"));
             }
         }
 
@@ -62,6 +64,8 @@ namespace PhotoNormClient.Tests
                 }
                 Assert.Equal(new Size(640, 480), Campo<Bitmap>(main, "ImgOrig").Size);
                 Assert.NotNull(Campo<Bitmap>(main, "ImgNorm"));
+                ConDialogo(() => Click(main, "BtnCam_Click"), d => true, d => { });
+                Assert.Null(Campo<Bitmap>(main, "ImgOrig"));
             }
         }
     }

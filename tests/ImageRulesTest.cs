@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Xunit;
 
@@ -50,6 +51,18 @@ namespace PhotoNormClient.Tests
                     Assert.Equal(Color.Black.ToArgb(), b.GetPixel(p.X, p.Y).ToArgb());
                 }
             }
+        }
+
+        [Fact]
+        public void ResizeReadsIndexedPixels()
+        {
+            Bitmap indexed = new Bitmap(100, 60, PixelFormat.Format8bppIndexed);
+            indexed.SetResolution(96, 96);
+            ColorPalette palette = indexed.Palette;
+            palette.Entries[0] = Color.Peru;
+            indexed.Palette = palette;
+            Bitmap resized = new Utility().ResizeBitmap(indexed, 30);
+            Assert.Equal(Color.Peru.ToArgb(), resized.GetPixel(resized.Width - 1, resized.Height - 1).ToArgb());
         }
     }
 }
