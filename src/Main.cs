@@ -18,7 +18,7 @@ namespace PhotoNormClient
         Bitmap ImgOrigAlign;
         Bitmap ImgNorm;
         Bitmap ImgOrigToDo;
-        private int MaxWidht = 1024;
+        private int MaxWidth = 1024;
         private int MaxHeight = 1024;
 
         private System.ComponentModel.IContainer components;
@@ -98,8 +98,8 @@ namespace PhotoNormClient
             }
 
             Utility U = new Utility();
-            // The original is capped at MaxWidht x MaxHeight (1024) before it is uploaded.
-            ImgOrig = U.ResizeBitmap(ImgOrig, MaxWidht, MaxHeight);
+            // The original is capped at MaxWidth x MaxHeight (1024) before it is uploaded.
+            ImgOrig = U.ResizeBitmap(ImgOrig, MaxWidth, MaxHeight);
             ImgOrigToDo = (Bitmap)ImgOrig.Clone();
 
             Util.adjustPictureBox(ImageOrig, ImgOrig);
@@ -217,7 +217,7 @@ namespace PhotoNormClient
 
                 try
                 {
-                    _image = ws.Elabora(U.BitMapToString(ImgOrigToDo), (bool)ckRotation.Checked, (bool)ckEyes.Checked, (int)ZoomType, (bool)ckBN.Checked, "70", "100", "", "");
+                    _image = ws.Elabora(U.BitMapToString(ImgOrigToDo), ckRotation.Checked, ckEyes.Checked, (int)ZoomType, ckBN.Checked, "70", "100", "", "");
                     ws.Close();
                     ImgNorm = U.StringToBitmap(_image);
 
@@ -276,8 +276,8 @@ namespace PhotoNormClient
             if (ImgOrig != null)
             {
                 // ImgNorm may still be null if no normalization has succeeded.
-                ICAO a = new ICAO(ImgOrig, ImgNorm);
-                a.ShowDialog();
+                ICAO icao = new ICAO(ImgOrig, ImgNorm);
+                icao.ShowDialog();
             }
 
         }
@@ -302,7 +302,7 @@ namespace PhotoNormClient
             btnRefresh.Enabled = true;
         }
 
-        private void CheckBox1_CheckedChanged(object sender, EventArgs e)
+        private void CkRotation_CheckedChanged(object sender, EventArgs e)
         {
             DrawOrig();
         }
@@ -312,25 +312,25 @@ namespace PhotoNormClient
 
             var Devices = WIAScanner.GetDevices();
             int Dispositivi = 0;
-            string ImagePath = "";
+            string DeviceId = "";
             foreach (var item in Devices)
             {
-                ImagePath = item;
+                DeviceId = item;
                 Dispositivi++;
             }
 
-            // With several devices an empty id is passed; with none ImagePath also stays empty.
+            // With several devices an empty id is passed; with none DeviceId also stays empty.
             if (Dispositivi > 1)
             {
                 ScanWIA("", G_SCANNER.SCANNERRESOLUTION);
             }
             else
             {
-                ScanWIA(ImagePath, G_SCANNER.SCANNERRESOLUTION);
+                ScanWIA(DeviceId, G_SCANNER.SCANNERRESOLUTION);
             }
         }
 
-        private void ScanWIA(string devices, string res)
+        private void ScanWIA(string deviceId, string res)
         {
             File.Delete(Path.Combine(Application.StartupPath, "Images", "Scanner.jpg"));
 
@@ -338,15 +338,15 @@ namespace PhotoNormClient
             {
                 if (bool.Parse(G_SCANNER.NATIVEINTERFATE))
                 {
-                    WIAScanner.ScanInteredie(Application.StartupPath, "");
+                    WIAScanner.ScanNativeInterface(Application.StartupPath, "");
                 }
                 else
                 {
-                    if (devices == "")
+                    if (deviceId == "")
                     { WIAScanner.Scan(Application.StartupPath, res); }
                     else
                     {
-                        WIAScanner.Scan(devices, 1, Application.StartupPath, res);
+                        WIAScanner.Scan(deviceId, 1, Application.StartupPath, res);
                     }
                 }
             }
@@ -396,8 +396,8 @@ namespace PhotoNormClient
         {
 
             //Show Loader
-            Loader a = new Loader();
-            a.Show();
+            Loader loader = new Loader();
+            loader.Show();
 
             // Lets the loader paint before the synchronous startup work runs.
             Application.DoEvents();
@@ -435,7 +435,7 @@ namespace PhotoNormClient
 
 
             //Close Loader
-            a.Close();
+            loader.Close();
         }
 
         private void ckBN_CheckedChanged(object sender, EventArgs e)
@@ -506,7 +506,7 @@ namespace PhotoNormClient
             this.ckRotation.TabIndex = 85;
             this.ckRotation.Text = "Rotation";
             this.ckRotation.UseVisualStyleBackColor = true;
-            this.ckRotation.CheckedChanged += new EventHandler(this.CheckBox1_CheckedChanged);
+            this.ckRotation.CheckedChanged += new EventHandler(this.CkRotation_CheckedChanged);
             // 
             // ImageOrig
             // 

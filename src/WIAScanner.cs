@@ -52,7 +52,7 @@ namespace PhotoNormClient
         /// <summary>
         /// WIA's own acquire dialog, where the user sets the resolution, so res is not used.
         /// </summary>
-        public static void ScanInteredie(string path, string res)
+        public static void ScanNativeInterface(string path, string res)
         {
             ImageFile image = new CommonDialog().ShowAcquireImage(WiaDeviceType.ScannerDeviceType, WiaImageIntent.ColorIntent, WiaImageBias.MaximizeQuality, FormatID.wiaFormatJPEG, false, true, false);
             if (image != null)
