@@ -112,9 +112,6 @@ namespace PhotoNormClient
 
             width = newImage.Width;
             height = newImage.Height;
-
-            width = newImage.Width;
-            height = newImage.Height;
             BitmapData data = newImage.LockBits(new Rectangle(0, 0, width, height),
                                                 ImageLockMode.WriteOnly,
                                                 newImage.PixelFormat);
@@ -147,9 +144,9 @@ namespace PhotoNormClient
                         R = vImage[index + 2];
                     }
                     dstIndex = y * data.Stride + x * 4;
-                    bmpBuf[dstIndex + 0] = (byte)B;
-                    bmpBuf[dstIndex + 1] = (byte)G;
-                    bmpBuf[dstIndex + 2] = (byte)R;
+                    bmpBuf[dstIndex + 0] = B;
+                    bmpBuf[dstIndex + 1] = G;
+                    bmpBuf[dstIndex + 2] = R;
                 }
             }
             Marshal.Copy(bmpBuf, 0, ptr, size);

@@ -126,15 +126,15 @@ namespace PhotoNormClient
             float dTotalG = 0;
             float dTotalB = 0;
             int index;
-            float ratioSum;
+            float halfRatio;
 
             // Example: ratio 2 at x = 10 scans columns 9 to 11. Columns 9 and 10 weigh 1, and
             // column 11 weighs 0 and is skipped.
             blurSize = (int)ratio + 1;
-            ratioSum = ratio / 2;
+            halfRatio = ratio / 2;
 
-            xl = (int)(x - ratioSum);
-            yt = (int)(y - ratioSum);
+            xl = (int)(x - halfRatio);
+            yt = (int)(y - halfRatio);
 
             xr =xl + blurSize;
             yb = yt + blurSize;
@@ -153,13 +153,13 @@ namespace PhotoNormClient
 
             for (iy = yt; iy < yb; iy++)
             {
-                if (iy < y -ratioSum )
+                if (iy < y -halfRatio )
                 {
-                    yRatio = 1 - (y - ratioSum - iy);
+                    yRatio = 1 - (y - halfRatio - iy);
                 }
-                else if (iy + 1 > y + ratioSum)
+                else if (iy + 1 > y + halfRatio)
                 {
-                    yRatio = 1 - (iy + 1 - y - ratioSum);
+                    yRatio = 1 - (iy + 1 - y - halfRatio);
                 }
                 else
                 {
@@ -177,13 +177,13 @@ namespace PhotoNormClient
               
                 for (ix = xl; ix < xr; ix++)
                 {
-                    if (ix < x - ratioSum)
+                    if (ix < x - halfRatio)
                     {
-                        xRatio = 1 - (x - ratioSum - ix);
+                        xRatio = 1 - (x - halfRatio - ix);
                     }
-                    else if (ix + 1 > x + ratioSum)
+                    else if (ix + 1 > x + halfRatio)
                     {
-                        xRatio = 1 - (ix + 1 - x - ratioSum);
+                        xRatio = 1 - (ix + 1 - x - halfRatio);
                     }
                     else
                     {
@@ -316,14 +316,13 @@ namespace PhotoNormClient
             byte[] vImageResized;
             int newWidth;
 
-            int width = imageOriginal.Width;
-            int height = imageOriginal.Height;
+            int width;
+            int height;
 
             float xDPI;
             float yDPI;
-            // Ratio 1 keeps full size, and the out values replace width and height with the same
-            // numbers. Every path yields packed 3-byte pixels, which the width*3 row step in
-            // ResizeImage relies on.
+            // Ratio 1 keeps full size. Every path yields packed 3-byte pixels, which the width*3
+            // row step in ResizeImage relies on.
             ImageConverter.ImageToByteArray(imageOriginal, 
                                             1, 
                                             out vImageOriginal,

@@ -47,19 +47,14 @@ namespace PhotoNormClient
                 newHeight = (int)(OrigImage.Height * scale);
                 changed = true;
             }
-            // Only used for its size.
-            Bitmap tempImage = new Bitmap(newWidth, newHeight);
 
-
-            if (tempImage.Width > maxWidth)
+            if (newWidth > maxWidth)
             {
-                var scale = (double)maxWidth / tempImage.Width;
-                newWidth = (int)(tempImage.Width * scale);
-                newHeight = (int)(tempImage.Height * scale);
+                var scale = (double)maxWidth / newWidth;
+                newWidth = (int)(newWidth * scale);
+                newHeight = (int)(newHeight * scale);
                 changed = true;
             }
-            tempImage.Dispose();
-
 
             // If no limit is exceeded, the clone is returned, so the caller never gets OrigImage
             // itself.
@@ -75,11 +70,10 @@ namespace PhotoNormClient
 
         public string BitMapToString(Bitmap orig)
         {
-            Bitmap bitmap = orig;
             MemoryStream ms = new MemoryStream();
             // JPEG is lossy, so a round trip through StringToBitmap does not reproduce the exact
             // pixels.
-            bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+            orig.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
             return Convert.ToBase64String(ms.ToArray());
         }
 
@@ -98,10 +92,10 @@ namespace PhotoNormClient
             return bitmap;
         }
 
-        public Bitmap ResizeBitmap(Bitmap imageOriginal, int newHeigh)
+        public Bitmap ResizeBitmap(Bitmap imageOriginal, int newHeight)
         {
             Bitmap returnImage;
-            ImageResize.ResizeBitmap(imageOriginal, newHeigh, out returnImage);
+            ImageResize.ResizeBitmap(imageOriginal, newHeight, out returnImage);
             // Keeps the original DPI metadata on the resized image.
             returnImage.SetResolution(imageOriginal.HorizontalResolution, imageOriginal.VerticalResolution);
             return returnImage;
