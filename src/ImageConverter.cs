@@ -32,10 +32,11 @@ namespace PhotoNormClient
             int stride;
 
             // Formats other than the two 32bpp ones are read converted to 24bpp.
+            bool is32bpp = (image.PixelFormat == PixelFormat.Format32bppArgb) ||
+                           (image.PixelFormat == PixelFormat.Format32bppRgb);
             BitmapData data = image.LockBits(new Rectangle(0, 0, image.Width, image.Height),
                                              System.Drawing.Imaging.ImageLockMode.ReadOnly,
-                                             ((image.PixelFormat == PixelFormat.Format32bppArgb) ||
-                                              (image.PixelFormat == PixelFormat.Format32bppRgb)) ? image.PixelFormat : PixelFormat.Format24bppRgb);
+                                             is32bpp ? image.PixelFormat : PixelFormat.Format24bppRgb);
 
             int size = Math.Abs(data.Stride) * image.Height;
             // Fast path only when rows carry no padding, for example 800 × 3 = 2400 bytes, a
@@ -58,8 +59,7 @@ namespace PhotoNormClient
 
             // Only these two formats are stepped at 4 bytes, and their fourth byte is dropped.
             // Every other format was locked as 24bpp and is stepped at 3.
-            if ((image.PixelFormat == PixelFormat.Format32bppArgb) ||
-                (image.PixelFormat == PixelFormat.Format32bppRgb))
+            if (is32bpp)
             {
                 pix_size = 4 * downsampleRatio;
             }
